@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using Volo.Abp.AspNetCore.Components.MauiBlazor.Theming.MudBlazor;
-using Volo.Abp.AspNetCore.Components.Web.MudBlazorLeptonTheme.Components;
 using Volo.Abp.AspNetCore.Components.Web.MudBlazorLeptonTheme.Themes.Lepton;
 using Volo.Abp.AspNetCore.Components.Web.Theming.MudBlazor.Routing;
 using Volo.Abp.AspNetCore.Components.Web.Theming.MudBlazor.Theming;
@@ -11,7 +10,6 @@ using Volo.Abp.Threading;
 using Microsoft.Extensions.DependencyInjection;
 using Volo.Abp.AspNetCore.Components.Web.MudBlazorLeptonTheme;
 using Volo.Abp.AspNetCore.Components.MauiBlazor.MudBlazorLeptonTheme.Components;
-using Volo.Abp.AspNetCore.Components.Web.Theming.MudBlazor.AdminMenus;
 
 namespace Volo.Abp.AspNetCore.Components.MauiBlazor.MudBlazorLeptonTheme;
 

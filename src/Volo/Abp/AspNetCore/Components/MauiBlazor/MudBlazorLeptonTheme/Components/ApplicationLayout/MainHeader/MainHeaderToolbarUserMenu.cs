@@ -13,7 +13,6 @@ using Microsoft.JSInterop;
 using MudBlazor;
 using Volo.Abp.Http.Client;
 using Volo.Abp.MultiTenancy;
-using Volo.Abp.UI.Components;
 using Volo.Abp.UI.Navigation;
 using Volo.Abp.Users;
 
