@@ -48,7 +48,7 @@ public class ApplicationInitializationContext(IServiceProvider serviceProvider)
 
 public class AbpApplication
 {
-    public List<AbpModule> Modules { get; } = new();
+    protected List<AbpModule> Modules { get; } = new();
 
     /// <summary>
     /// Loads the startup module's tree (each module once, dependencies first) and configures its services.

@@ -20,6 +20,7 @@ public class LanguageMauiBlazorManager : ILanguagePlatformManager, ITransientDep
 {
     protected ILanguageProvider LanguageProvider { get; }
     protected IMauiBlazorSelectedLanguageProvider SelectedLanguageProvider { get; }
+    // NavigationManager is looked up when a page is reloaded: at start the app's root services have none.
     protected IServiceProvider ServiceProvider { get; }
 
     public LanguageMauiBlazorManager(
