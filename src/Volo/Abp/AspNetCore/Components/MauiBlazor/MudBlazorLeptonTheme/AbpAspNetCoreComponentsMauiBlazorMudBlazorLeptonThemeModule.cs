@@ -63,7 +63,6 @@ public class AbpAspNetCoreComponentsMauiBlazorMudBlazorLeptonThemeModule : AbpMo
 
     public async override Task OnApplicationInitializationAsync(ApplicationInitializationContext context)
     {
-        var l = context.ServiceProvider.GetRequiredService<LanguageMauiBlazorManager>();
-        await l.InitializeAsync();
+        await context.ServiceProvider.GetRequiredService<LanguageMauiBlazorManager>().InitializeAsync();
     }
 }
