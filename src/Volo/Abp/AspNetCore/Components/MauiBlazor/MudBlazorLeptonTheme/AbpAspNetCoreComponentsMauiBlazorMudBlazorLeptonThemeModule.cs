@@ -47,7 +47,7 @@ public class AbpAspNetCoreComponentsMauiBlazorMudBlazorLeptonThemeModule : AbpMo
 
             // Only takes over the default when none is set or it is still the web Lepton name. An
             // app that picked another theme keeps its choice.
-            if (options.DefaultThemeName == "MudBlazorLepton" || options.DefaultThemeName == null)
+            if (options.DefaultThemeName == Volo.Abp.AspNetCore.Components.Web.MudBlazorLeptonTheme.MudBlazorLeptonTheme.Name || options.DefaultThemeName == null)
             {
                 options.DefaultThemeName = MudBlazorLeptonMauiBlazorTheme.Name;
             }
