@@ -1,4 +1,5 @@
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Routing;
 using Volo.Abp.AspNetCore.Components.Web.MudBlazorLeptonTheme.Themes.Lepton;
 using Volo.Abp.DependencyInjection;
@@ -14,9 +15,8 @@ public class MauiBlazorRedirectToLogin : RedirectToLogin
     /// <summary>
     /// Renders nothing; the component exists only to navigate away.
     /// </summary>
-    protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
-     
     }
 
     protected override void OnInitialized()
