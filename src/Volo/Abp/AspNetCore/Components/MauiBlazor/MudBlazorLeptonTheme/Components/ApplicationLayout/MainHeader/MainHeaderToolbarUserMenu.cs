@@ -47,7 +47,7 @@ namespace Volo.Abp.AspNetCore.Components.MauiBlazor.MudBlazorLeptonTheme.Compone
         protected IJSRuntime JsRuntime { get; set; } = null!;
 
         protected ApplicationMenu UserMenu { get; set; } = null!;
-        protected Guid? UserId { get; set; } = null!;
+        protected Guid? UserId { get; set; }
         protected string UserName { get; set; } = null!;
         protected string TenantName { get; set; } = null!;
         protected string ProfileImageUrl { get; set; } = null!;
@@ -70,7 +70,7 @@ namespace Volo.Abp.AspNetCore.Components.MauiBlazor.MudBlazorLeptonTheme.Compone
             UserId = CurrentUser.Id;
             UserName = CurrentUser.UserName!;
             UserFullName = CalculateUserFullName();
-            TenantName = CurrentTenant.Name  !;
+            TenantName = CurrentTenant.Name!;
 
             if (UserId.HasValue)
             {
