@@ -215,7 +215,7 @@ namespace Volo.Abp.AspNetCore.Components.MauiBlazor.MudBlazorLeptonTheme.Compone
                 {
                     builder.OpenComponent<DynamicComponent>(17);
                     builder.AddComponentParameter(18, "Type", componentType);
-                    builder.AddComponentParameter(19, "Parameters", (IDictionary<string, object>)new Dictionary<string, object>
+                    builder.AddComponentParameter(19, "Parameters", new Dictionary<string, object>
                     {
                         { "UseNativeMudMenuItem", true }
                     });
@@ -235,11 +235,11 @@ namespace Volo.Abp.AspNetCore.Components.MauiBlazor.MudBlazorLeptonTheme.Compone
             }
 
             builder.OpenComponent<MudMenuItem>(25);
-            builder.AddComponentParameter(26, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, (Action)BeginSignOut));
+            builder.AddComponentParameter(26, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, BeginSignOut));
             builder.AddComponentParameter(27, "id", "MenuItem_Logout");
             builder.AddAttribute(28, "ChildContent", (RenderFragment)(logoutBuilder =>
             {
-                logoutBuilder.AddContent(29, (string)UiLocalizer["Logout"]);
+                logoutBuilder.AddContent(29, UiLocalizer["Logout"]);
             }));
             builder.CloseComponent();
         }
@@ -279,7 +279,7 @@ namespace Volo.Abp.AspNetCore.Components.MauiBlazor.MudBlazorLeptonTheme.Compone
             builder.AddComponentParameter(34, "Href", "account/login");
             builder.AddAttribute(35, "ChildContent", (RenderFragment)(loginBuilder =>
             {
-                loginBuilder.AddContent(36, (string)UiLocalizer["Login"]);
+                loginBuilder.AddContent(36, UiLocalizer["Login"]);
             }));
             builder.CloseComponent();
         }
