@@ -203,14 +203,14 @@ namespace Volo.Abp.AspNetCore.Components.MauiBlazor.MudBlazorLeptonTheme.Compone
             builder.CloseComponent();
             builder.AddMarkupContent(15, "\r\n                ");
             builder.OpenComponent<MudDivider>(16);
-            // A menu entry whose component type derives from ComponentBase is rendered through
-            // DynamicComponent instead of as a plain link, and is told to render itself as a
-            // native MudMenuItem so it matches the surrounding entries.
             builder.CloseComponent();
 
             foreach (var item in UserMenu.Items)
             {
                 var componentType = item.GetComponentTypeOrDefault();
+                // A menu entry whose component type derives from ComponentBase is rendered through
+                // DynamicComponent instead of as a plain link, and is told to render itself as a
+                // native MudMenuItem so it matches the surrounding entries.
                 if (componentType != null && typeof(ComponentBase).IsAssignableFrom(componentType))
                 {
                     builder.OpenComponent<DynamicComponent>(17);
