@@ -32,7 +32,7 @@ public class LeptonThemeBundleContributor : IBundleContributor
 
         // "Style3" or "style3" becomes lepton3.css. With no Style parameter, the default "Style1"
         // gives lepton1.css.
-        var styleSheet = "_content/Volo.Abp.AspNetCore.Components.Web.MudBlazorLeptonTheme/styles/lepton" + style.Replace("Style", string.Empty, System.StringComparison.OrdinalIgnoreCase) + ".css";
+        var styleSheet = "_content/Volo.Abp.AspNetCore.Components.Web.MudBlazorLeptonTheme/styles/lepton" + style.Replace("Style", string.Empty, StringComparison.OrdinalIgnoreCase) + ".css";
         // bool.Parse throws on any value other than true or false. The "LeptonStyle" id is what
         // LeptonThemeInitializer looks up to swap the stylesheet.
         context.Add(styleSheet, bool.Parse(changeStyle), new Dictionary<string, string>
